@@ -66,7 +66,8 @@ namespace SevenZip
         private readonly string fileName;
         private readonly string password;
         private SevenZipArchive archive;
-        private SevenZipArchiveEntry[] entries;
+        private ReadOnlyCollection<string> fileNames;
+        private ReadOnlyCollection<ArchiveFileInfo> fileData;
         private SynchronizationContext context;
 
         public event EventHandler<ProgressEventArgs> Extracting;
@@ -87,32 +88,35 @@ namespace SevenZip
 
         public uint FilesCount
         {
-            get { return (uint)Open().Length; }
+            get { Open(); return (uint)fileNames.Count; }
         }
 
         public ReadOnlyCollection<string> ArchiveFileNames
         {
-            get { return Array.AsReadOnly(Open().Select(entry => entry.Key).ToArray()); }
+            get { Open(); return fileNames; }
         }
 
         public ReadOnlyCollection<ArchiveFileInfo> ArchiveFileData
         {
-            get { return Array.AsReadOnly(Open().Select(entry => ToFileInfo(entry)).ToArray()); }
+            get { Open(); return fileData; }
         }
 
         /// <summary>
-        /// Opens the archive on first use; a file that is not a readable archive, or whose names
-        /// can't be decrypted with the password, gives the wrapper's open/read error.
+        /// Opens the archive and reads its entries on first use; a file that is not a readable
+        /// archive, or whose names can't be decrypted with the password, gives the wrapper's
+        /// open/read error.
         /// </summary>
-        private SevenZipArchiveEntry[] Open()
+        private void Open()
         {
-            if (entries == null)
+            if (archive == null)
             {
                 Stream stream = File.OpenRead(fileName);
                 try
                 {
                     archive = SevenZipArchive.Open(stream, new ReaderOptions { Password = password, LeaveStreamOpen = false });
-                    entries = archive.Entries.ToArray();
+                    SevenZipArchiveEntry[] entries = archive.Entries.ToArray();
+                    fileNames = Array.AsReadOnly(entries.Select(entry => entry.Key).ToArray());
+                    fileData = Array.AsReadOnly(entries.Select(entry => ToFileInfo(entry)).ToArray());
                 }
                 catch (Exception)
                 {
@@ -121,7 +125,6 @@ namespace SevenZip
                     throw new Exception(OpenReadError);
                 }
             }
-            return entries;
         }
 
         /// <summary>
