@@ -143,6 +143,14 @@ namespace BririZo
             catch
             {
             }
+            finally
+            {
+                // Also releases the file when no marker was found or the scan failed.
+                if (fs != null)
+                {
+                    fs.Close();
+                }
+            }
             return uid;
         }
 

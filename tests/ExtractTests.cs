@@ -62,6 +62,8 @@ namespace Unpacker.Tests
             File.WriteAllBytes(path, new byte[100]);
             Assert.False(FingerPrint.WriteUid(path, 1));
             Assert.Equal(0u, FingerPrint.ReadUid(path));
+            // ReadUid must have let go of the file, or this write is refused.
+            File.WriteAllBytes(path, new byte[1]);
             File.Delete(path);
         }
     }
