@@ -108,7 +108,7 @@ namespace BririZo
             FileStream fs = null;
             try
             {
-                fs = new FileStream(FilePath, FileMode.Open);
+                fs = new FileStream(FilePath, FileMode.Open, FileAccess.Read);
                 byte[] data = new byte[seDateLength];
                 long start = 0;
                 while (fs.Position < fs.Length)
