@@ -119,6 +119,7 @@ namespace BririZo
 
         private void b_Extract_Click(object sender, EventArgs e)
         {
+            SevenZipExtractor extr = null;
             try
             {
                 // Disabled before the extractor opens; only the error path below turns the
@@ -128,7 +129,7 @@ namespace BririZo
                 string file = tb_ExtractArchive.Text;
                 directory = tb_ExtractDirectory.Text;
                 string password = PackInfo.Password;
-                SevenZipExtractor extr = new SevenZipExtractor(file, password);
+                extr = new SevenZipExtractor(file, password);
                 pb_ExtractWork.Maximum = (int)extr.FilesCount;
                 extr.Extracting += new EventHandler<ProgressEventArgs>(extr_Extracting);
                 extr.FileExtractionFinished += new EventHandler<FileInfoEventArgs>(extr_FileExtractionFinished);
@@ -150,6 +151,10 @@ namespace BririZo
                 }
                 InfoBoxWriteLine(err);
                 SetWorkingEnabled(true);
+                if (extr != null)
+                {
+                    extr.Dispose();
+                }
             }
         }
         private void b_ExtractBrowseDirectory_Click(object sender, EventArgs e)
