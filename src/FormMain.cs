@@ -307,7 +307,7 @@ namespace BririZo
             {
                 FileInfo file = (FileInfo)fileList[ff];
                 // A file without an extension is always dropped.
-                if (fileEs.IndexOf(file.Extension.ToLower()) == -1 || file.Extension == "")
+                if (file.Extension.ToLower() != fileEs || file.Extension == "")
                 {
                     fileList.Remove(file);
                     // ff is the position in the shrinking list. After a removal it steps back so
