@@ -136,7 +136,7 @@ namespace BririZo
             // 
             this.sfd_Archive.AddExtension = false;
             this.sfd_Archive.CheckFileExists = true;
-            this.sfd_Archive.Filter = "BririZoFile(*.odp,*.odp.001)|*.odp,*.odp.001";
+            this.sfd_Archive.Filter = "BririZoFile(*.odp,*.odp.001)|*.odp;*.odp.001";
             this.sfd_Archive.Title = "Save the archive to...";
             // 
             // ofd_Archive
