@@ -10,7 +10,7 @@ namespace BririZo
     class FingerPrint
     {
         private static byte[] identifier = new byte[] { 0x1F, 0x14, 0x00, 0x11, 0x13, 0x1B, 0x1D, 0x11, 0x17, 0x11, 0x1D, 0x19 };
-        private static int seDateLength = 2048576;
+        private static int chunkLength = 2048576;
 
         /// <summary>
         /// 写入用户标识
@@ -24,7 +24,7 @@ namespace BririZo
             try
             {
                 fs = new FileStream(FilePath, FileMode.Open);
-                byte[] data = new byte[seDateLength];
+                byte[] data = new byte[chunkLength];
                 long start = 0;
                 while (fs.Position < fs.Length)
                 {
@@ -38,7 +38,7 @@ namespace BririZo
                     long len = fs.Length - fs.Position;
                     // The last chunk is sized to the remaining bytes, so no bytes left over from
                     // the previous read are searched.
-                    if (len < seDateLength)
+                    if (len < chunkLength)
                     {
                         data = new byte[len];
                     }
@@ -109,7 +109,7 @@ namespace BririZo
             try
             {
                 fs = new FileStream(FilePath, FileMode.Open, FileAccess.Read);
-                byte[] data = new byte[seDateLength];
+                byte[] data = new byte[chunkLength];
                 long start = 0;
                 while (fs.Position < fs.Length)
                 {
@@ -119,7 +119,7 @@ namespace BririZo
                     }
                     start = fs.Position;
                     long len = fs.Length - fs.Position;
-                    if (len < seDateLength)
+                    if (len < chunkLength)
                     {
                         data = new byte[len];
                     }
