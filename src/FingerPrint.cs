@@ -128,14 +128,11 @@ namespace BririZo
                     var index = indexOf(data, identifier);
                     if (index > -1)
                     {
-                        FileInfo info = new FileInfo(FilePath);
-                        DateTime dt = info.LastWriteTime;
                         byte[] read = new byte[4];
                         fs.Position = start + index + identifier.Length;
                         fs.Read(read, 0, read.Length);
                         // Same little-endian order that WriteUid uses.
-                        uid = (((UInt32)((read[0] | (UInt32)read[1] << 8) | (UInt32)read[2] << 16)) | (UInt32)read[3] << 24);
-                        fs.Close();
+                        uid = read[0] | (UInt32)read[1] << 8 | (UInt32)read[2] << 16 | (UInt32)read[3] << 24;
                         return uid;
                     }
                 }
@@ -160,10 +157,9 @@ namespace BririZo
         /// </summary>
         public static int indexOf(byte[] data, byte[] pattern)
         {
-            int index = -1;
             if (data.Length == 0 || data.Length < pattern.Length)
             {
-                return index;
+                return -1;
             }
             int lastPossibleIndex = data.Length - pattern.Length;
             bool matched = false;
@@ -181,12 +177,10 @@ namespace BririZo
                 }
                 if (matched)
                 {
-                    matched = false;
-                    index = i;
-                    return index;
+                    return i;
                 }
             }
-            return index;
+            return -1;
         }
     }
 }
