@@ -112,7 +112,7 @@ namespace BririZo
             // clamps at Maximum, so 94 plus 10 shows 100.
             if (pb_ExtractProgress.Value<95)
             {
-                pb_ExtractProgress.Increment((int)e.PercentDelta);
+                pb_ExtractProgress.Increment(e.PercentDelta);
                 pb_ExtractProgress.Refresh();
             }
         }
