@@ -298,24 +298,24 @@ namespace BririZo
             DirectoryInfo mydir = new DirectoryInfo(strpath);
 
             FileInfo[] AllFile = mydir.GetFiles();
-            string fileEs = ".xml"; //指定筛选后的文件名 替换 fileEs。  
+            string extension = ".xml"; //指定筛选后的文件名 替换 extension。  
             System.Collections.ArrayList fileList = new System.Collections.ArrayList(AllFile);
             //循环剔除 不符合文件后缀名  
-            int lists = fileList.Count;
-            int ff = 0;
-            for (int i = 0; i < lists; i++)
+            int fileCount = fileList.Count;
+            int index = 0;
+            for (int i = 0; i < fileCount; i++)
             {
-                FileInfo file = (FileInfo)fileList[ff];
+                FileInfo file = (FileInfo)fileList[index];
                 // A file without an extension is always dropped.
-                if (file.Extension.ToLower() != fileEs || file.Extension == "")
+                if (file.Extension.ToLower() != extension || file.Extension == "")
                 {
                     fileList.Remove(file);
-                    // ff is the position in the shrinking list. After a removal it steps back so
+                    // index is the position in the shrinking list. After a removal it steps back so
                     // the next file, now moved into this slot, is not skipped. With a.xml, b.txt,
-                    // c.xml, removing b.txt leaves ff at 1, where c.xml now sits.
-                    ff--;
+                    // c.xml, removing b.txt leaves index at 1, where c.xml now sits.
+                    index--;
                 }
-                ff++;
+                index++;
             }
             return fileList.ToArray();
         }
