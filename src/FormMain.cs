@@ -329,16 +329,16 @@ namespace BririZo
                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey("odpack");
                 key.SetValue("", "URL:BririZo");
                 key.SetValue("URL Protocol", "");
-                Microsoft.Win32.RegistryKey key1 = key.CreateSubKey("shell");
-                Microsoft.Win32.RegistryKey key2 = key1.CreateSubKey("open");
-                Microsoft.Win32.RegistryKey key3 = key2.CreateSubKey("command");
-                key3.SetValue("", "\"" + Application.ExecutablePath + "\" \"%1\"");
-                key3.Flush();
-                key3.Close();
-                key2.Flush();
-                key2.Close();
-                key1.Flush();
-                key1.Close();
+                Microsoft.Win32.RegistryKey shellKey = key.CreateSubKey("shell");
+                Microsoft.Win32.RegistryKey openKey = shellKey.CreateSubKey("open");
+                Microsoft.Win32.RegistryKey commandKey = openKey.CreateSubKey("command");
+                commandKey.SetValue("", "\"" + Application.ExecutablePath + "\" \"%1\"");
+                commandKey.Flush();
+                commandKey.Close();
+                openKey.Flush();
+                openKey.Close();
+                shellKey.Flush();
+                shellKey.Close();
                 key.Flush();
                 key.Close();
             }
