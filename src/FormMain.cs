@@ -306,8 +306,7 @@ namespace BririZo
             for (int i = 0; i < fileCount; i++)
             {
                 FileInfo file = (FileInfo)fileList[index];
-                // A file without an extension is always dropped.
-                if (file.Extension.ToLower() != extension || file.Extension == "")
+                if (file.Extension.ToLower() != extension)
                 {
                     fileList.Remove(file);
                     // index is the position in the shrinking list. After a removal it steps back so
